@@ -23,6 +23,7 @@ public class MarbleController : MonoBehaviour
   Vector3 startingPosition2;
   float manualTimer = 0;
   bool inSandTrap = false;
+  bool resetting = false;
 
   IEnumerator waiter()
   {
@@ -40,6 +41,7 @@ public class MarbleController : MonoBehaviour
       Debug.Log("Random: ?");
       transform.position = startingPosition2;
     }
+    resetting = false;
   }
 
   private void OnTriggerEnter(Collider other)
@@ -49,8 +51,9 @@ public class MarbleController : MonoBehaviour
     {
       return;
     }
-    else if (other.tag == ("Ground"))
+    else if (other.tag == ("Ground") && !resetting)
     {
+      resetting = true;
       StartCoroutine("waiter");
     }
   }

@@ -21,7 +21,7 @@ public class LightController : MonoBehaviour
   // Start is called before the first frame update
   void Start()
   {
-
+    target = sunrisePosition;
   }
 
 

@@ -68,7 +68,7 @@ public class ScriptTests
         light.sunrisePosition = new Vector3(0, -30, 0);
         light.sunsetPosition = new Vector3(0, 90, 0);
         Time.Run(light.smoothTime + 0.5f, sun);
-        Assert.InRange(sun.transform.rotation.eulerAngles.y, 1, 30.01f);
+        Assert.InRange(sun.transform.rotation.eulerAngles.y, 330.01f, 359.5f);
         Time.Run(light.smoothTime + 0.5f, sun);
         Assert.InRange(sun.transform.rotation.eulerAngles.y, 29.99f, 89);
     }

@@ -29,7 +29,7 @@ public class MarbleController : MonoBehaviour
   {
     // The marble keeps rolling for 3 seconds after touching the ground before it is reset.
     yield return new WaitForSeconds(3);
-    rigidbody.velocity = new Vector3(0, 0, 0);
+    rigidbody.velocity = Vector3.zero;
     // Range(0, 2) returns 0 or 1, so each spawn point gets half the respawns.
     if (Random.Range(0, 2) == 1)
     {
@@ -70,7 +70,7 @@ public class MarbleController : MonoBehaviour
       if (other.tag == ("Sand Trap"))
       {
         transform.position = startingPosition;
-        rigidbody.velocity = new Vector3(0, 0, 0);
+        rigidbody.velocity = Vector3.zero;
       }
     }
   }

@@ -28,7 +28,7 @@ public class CameraController : MonoBehaviour
         // 0.02 step it is 0.0002 seconds and the camera all but snaps.
         camera.transform.position = Vector3.SmoothDamp(
                 camera.transform.position,
-                (cameraPosition), ref currentVelocity,
+                cameraPosition, ref currentVelocity,
                 MovementSmoothingValue * Time.fixedDeltaTime);
 
     }

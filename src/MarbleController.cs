@@ -47,11 +47,11 @@ public class MarbleController : MonoBehaviour
   private void OnTriggerEnter(Collider other)
   {
     Debug.Log("marble trigger entered: " + other.tag);
-    if (other.tag == ("Transporter"))
+    if (other.tag == "Transporter")
     {
       return;
     }
-    else if (other.tag == ("Ground") && !resetting)
+    else if (other.tag == "Ground" && !resetting)
     {
       resetting = true;
       StartCoroutine("waiter");
@@ -67,7 +67,7 @@ public class MarbleController : MonoBehaviour
     // The marble has to stay in contact for over 4 seconds before it is sent back.
     if (manualTimer > 4)
     {
-      if (other.tag == ("Sand Trap"))
+      if (other.tag == "Sand Trap")
       {
         transform.position = startingPosition;
         rigidbody.velocity = Vector3.zero;
